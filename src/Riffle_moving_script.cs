@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Riffle_moving_script : MonoBehaviour
+{
+}
