@@ -940,6 +940,7 @@ public class PlayerFire : MonoBehaviour
 			Destroy(hit.collider.gameObject,3.55f);
 			
 			gameGUI.currentscore ++;
+			enemyPower = 2;
 		}
 	}
 	public virtual void BuildingFire()

@@ -128,6 +128,8 @@ public class gameGUI : MonoBehaviour {
 	public void OnGUI() {
 		showgui();
 		Etimer = (int)(timeDuration-startTime);
+		if(Etimer <= 0)
+			timeOver = true;
 		if(show)
 		showhud();
 	} //end OnGUI()

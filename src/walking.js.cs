@@ -74,7 +74,7 @@ public class walking_script : MonoBehaviour
 			if (!(timer < Timer_Delay))
 			{
 				timer = 0f;
-				// Every arrival branch selects pB next.
+				// Each arrival selects the next point in turn: A, B, C, then A again.
 				pB = true;
 				pA = false;
 				pC = false;
@@ -82,15 +82,14 @@ public class walking_script : MonoBehaviour
 		}
 		if (!(transform.position.x > pointb.transform.position.x + 3f) && !(transform.position.x < pointb.transform.position.x - 3f) && !(transform.position.z > pointb.transform.position.z + 3f) && !(transform.position.z < pointb.transform.position.z - 3f))
 		{
+			timer += Time.deltaTime;
 			model.animation.Play(pointing.name);
-			// Timer is not advanced here, so this branch switches only if timer has already
-			// reached Timer_Delay.
 			if (!(timer < Timer_Delay))
 			{
 				timer = 0f;
-				pB = true;
+				pC = true;
 				pA = false;
-				pC = false;
+				pB = false;
 			}
 		}
 		if (!(transform.position.x > pointc.transform.position.x + 3f) && !(transform.position.x < pointc.transform.position.x - 3f) && !(transform.position.z > pointc.transform.position.z + 3f) && !(transform.position.z < pointc.transform.position.z - 3f))
@@ -100,8 +99,8 @@ public class walking_script : MonoBehaviour
 			if (!(timer < Timer_Delay))
 			{
 				timer = 0f;
-				pB = true;
-				pA = false;
+				pA = true;
+				pB = false;
 				pC = false;
 			}
 		}
