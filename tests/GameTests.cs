@@ -21,6 +21,15 @@ public class GameTests
 			player.StartCoroutine(player.CameraJerk());
 	}
 
+	// Level 1 after its first frame, the player aiming where nothing stands.
+	static Level Shooting()
+	{
+		Level level = Level.Build("level1");
+		Engine.Step(Level.Frame);
+		level.Aim(level.walker, level.walker);
+		return level;
+	}
+
 	// Level 3 with the rocket launcher chosen, the body aiming at the crewman and the head at the tank behind him.
 	static Level Rockets()
 	{
@@ -78,10 +87,8 @@ public class GameTests
 	[Fact]
 	public void MachineGunReloadsFromItsReserveAndLocksFiringOut()
 	{
-		Level level = Level.Build("level1");
+		Level level = Shooting();
 		PlayerFire player = level.player;
-		Engine.Step(Level.Frame);
-		level.Aim(level.walker, level.walker);
 		Fire(player, 30);
 		Assert.Equal(new[] { 30, 60, (int)Time.time + 4 }, new[] { player.playerGunBurst, player.countReload, player.timeReload });
 		// During the lockout choosing the machine gun shows no gun, and aiming at an enemy fires nothing.
@@ -107,10 +114,8 @@ public class GameTests
 	[Fact]
 	public void TTReloadsItsEightRoundsWhenEmpty()
 	{
-		Level level = Level.Build("level1");
+		Level level = Shooting();
 		PlayerFire player = level.player;
-		Engine.Step(Level.Frame);
-		level.Aim(level.walker, level.walker);
 		player.SelWeapon = player.WEAPON_TT;
 		Fire(player, 7);
 		Assert.Equal(1, player.DplayerGunBurst);
