@@ -85,7 +85,6 @@ namespace UnityEngine
 		public AudioSource audio => gameObject.audio;
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
 		internal virtual Component Clone() => (Component)MemberwiseClone();
 	}
