@@ -36,6 +36,8 @@ public class PlayerFire : MonoBehaviour
 	Vector2 touchDeltaPosition;
 	public float speed = 0.8f;
 	public int enemyPower = 2;
+	// Hits left for each enemy collider, so damage to one enemy does not carry to another.
+	Hashtable enemyPowers = new Hashtable();
 
 	public object y;
 	public object x;
@@ -660,6 +662,7 @@ public class PlayerFire : MonoBehaviour
 				
 				print (hit.collider.tag);
 				string hitCollider = hit.collider.tag;
+				enemyPower = enemyPowers.Contains(hit.collider) ? (int)enemyPowers[hit.collider] : 2;
 				if ( hitCollider == "StaticEnemyRifle")
 				{
 					HitStaticEnemyRifle();
@@ -732,6 +735,7 @@ public class PlayerFire : MonoBehaviour
 					PlayerProperties.playerHealth = 999.9999f;
 					hit.collider.gameObject.SetActive(false);
 				}
+				enemyPowers[hit.collider] = enemyPower;
 			}
 			
 			if (SelWeapon == WEAPON_RL)
@@ -761,14 +765,14 @@ public class PlayerFire : MonoBehaviour
 				else if ( hitMetal == "metalblast")
 				{
 					GameObject burst = (GameObject) Instantiate (tankeffect,hit.point,this.transform.rotation);
-					Destroy(burst);
+					Destroy(burst,5);
 					Destroy(hit.collider.gameObject,5);
 					
 				}
 				else if ( hitMetal == "TankBody")
 				{
 					GameObject burst = (GameObject) Instantiate (tankeffect,hit.point,this.transform.rotation);
-					Destroy(burst);
+					Destroy(burst,5);
 					
 					Destroy(hit.collider.gameObject,5);
 					
@@ -799,9 +803,7 @@ public class PlayerFire : MonoBehaviour
 	public virtual void HitStaticEnemyRifle()
 	 {
 	  	bool isBy = true;
-	     	// enemyPower is one counter for the whole class, not per enemy. Any two hits across
-	     	// rifle, gun, patrol or lying sniper enemies make the second target die. For example,
-	     	// hitting enemy A drops it from 2 to 1, and one hit on enemy B then kills B.
+	     	// enemyPower holds the hits left for the enemy that checkHit loaded it for.
 	     	enemyPower--;
 	    	 if (enemyPower == 0)
 	   	{

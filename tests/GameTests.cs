@@ -142,15 +142,19 @@ public class GameTests
 	{
 		Level level = Level.Build("level3");
 		Engine.Step(Level.Frame);
-		// The sniper first: every soldier after it must still die of two hits.
-		foreach (int index in new[] { 3, 0, 1, 2, 4 })
+		// Each soldier counts its own hits: one hit on every one of them kills none.
+		int before = gameGUI.currentscore;
+		foreach (GameObject soldier in level.soldiers)
 		{
-			GameObject soldier = level.soldiers[index];
+			level.Aim(soldier, soldier);
+			level.player.checkHit();
+		}
+		Assert.Equal(before, gameGUI.currentscore);
+		foreach (GameObject soldier in level.soldiers)
+		{
 			petrolbehvoiur enemy = soldier.GetComponent<petrolbehvoiur>();
 			int score = gameGUI.currentscore;
 			level.Aim(soldier, soldier);
-			level.player.checkHit();
-			Assert.Equal(score, gameGUI.currentscore);
 			level.player.checkHit();
 			Assert.Equal(score + 1, gameGUI.currentscore);
 			Assert.True(soldier.animation.IsPlaying(enemy.dyingonBackAnim.name) || soldier.animation.IsPlaying(enemy.dyingOnBeltAnim.name));
