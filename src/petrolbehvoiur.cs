@@ -216,16 +216,16 @@ public class petrolbehvoiur : MonoBehaviour
 		Invoke("Spark", 0.5f);
 		model.animation.Play(fireSittingAnim.name);
 		isZombieRun = false;
-		Vector3 vector = player.position - transform.position;
-		RaycastHit hitInfo = default(RaycastHit);
+		Vector3 toPlayer = player.position - transform.position;
+		RaycastHit hitInfo;
 		// Raised 0.16 units so the ray starts above the base; the reflection is used only for
 		// debug drawing.
-		if (Physics.Raycast(transform.position + new Vector3(0f, 0.16f, 0f), vector, out hitInfo))
+		if (Physics.Raycast(transform.position + new Vector3(0f, 0.16f, 0f), toPlayer, out hitInfo))
 		{
-			Vector3 vector2 = hitInfo.point - transform.position;
-			Vector3 vector3 = Vector3.Reflect(vector2, hitInfo.normal);
+			Vector3 toHit = hitInfo.point - transform.position;
+			Vector3 reflection = Vector3.Reflect(toHit, hitInfo.normal);
 			Debug.DrawLine(transform.position, hitInfo.point, Color.red);
-			Debug.DrawRay(hitInfo.point, vector3, Color.green);
+			Debug.DrawRay(hitInfo.point, reflection, Color.green);
 			if (hitInfo.collider.tag == "Player" || hitInfo.collider.tag == "MainCamera")
 			{
 				// Health drops 0.8 on every Attack call whose ray reaches the player.
@@ -242,8 +242,8 @@ public class petrolbehvoiur : MonoBehaviour
 		model.eulerAngles = new Vector3(0f, model.eulerAngles.y, 0f);
 		if (ismoving)
 		{
-			Vector3 a = model.TransformDirection(0f, 0f, localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + a * Time.deltaTime);
+			Vector3 velocity = model.TransformDirection(0f, 0f, localSpeed);
+			rigidbody.MovePosition(rigidbody.position + velocity * Time.deltaTime);
 			model.animation.Play(runAnim.name);
 		}
 	}
@@ -271,9 +271,9 @@ public class petrolbehvoiur : MonoBehaviour
 
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-		GameObject gameObject = new GameObject("One shot audio");
-		gameObject.transform.position = position;
-		AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		GameObject go = new GameObject("One shot audio");
+		go.transform.position = position;
+		AudioSource audioSource = (AudioSource)go.AddComponent(typeof(AudioSource));
 		audioSource.clip = clip;
 		audioSource.volume = volume;
 		audioSource.minDistance = 20f;
@@ -281,7 +281,7 @@ public class petrolbehvoiur : MonoBehaviour
 		// The clip plays on the temporary source and on this object's own source as well.
 		audio.PlayOneShot(clip, 2f);
 		// The temporary object lives exactly as long as the clip.
-		Destroy(gameObject, clip.length);
+		Destroy(go, clip.length);
 		return audioSource;
 	}
 

@@ -43,25 +43,25 @@ public class walking_script : MonoBehaviour
 		{
 			model.animation.Play(walkAnim.name);
 			Vector3 position = pointa.transform.position;
-			Quaternion b = Quaternion.LookRotation(position - transform.position, Vector3.up);
-			transform.rotation = Quaternion.Slerp(transform.rotation, b, Time.deltaTime * 2f);
+			Quaternion targetRotation = Quaternion.LookRotation(position - transform.position, Vector3.up);
+			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
 			// MoveTowards covers speed units per second and never overshoots the waypoint.
 			transform.position = Vector3.MoveTowards(transform.position, pointa.transform.position, Time.deltaTime * speed);
 		}
 		else if (pB)
 		{
 			model.animation.Play(walkAnim.name);
-			Vector3 position2 = pointb.transform.position;
-			Quaternion b2 = Quaternion.LookRotation(position2 - transform.position, Vector3.up);
-			transform.rotation = Quaternion.Slerp(transform.rotation, b2, Time.deltaTime * 2f);
+			Vector3 position = pointb.transform.position;
+			Quaternion targetRotation = Quaternion.LookRotation(position - transform.position, Vector3.up);
+			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
 			transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * speed);
 		}
 		else if (pC)
 		{
 			model.animation.Play(walkAnim.name);
-			Vector3 position3 = pointc.transform.position;
-			Quaternion b3 = Quaternion.LookRotation(position3 - transform.position, Vector3.up);
-			transform.rotation = Quaternion.Slerp(transform.rotation, b3, Time.deltaTime * 2f);
+			Vector3 position = pointc.transform.position;
+			Quaternion targetRotation = Quaternion.LookRotation(position - transform.position, Vector3.up);
+			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2f);
 			transform.position = Vector3.MoveTowards(transform.position, pointc.transform.position, Time.deltaTime * speed);
 		}
 		// Arrival is a 6-by-6 square on x and z around the point; height is ignored.
