@@ -211,9 +211,8 @@ public class PlayerFire : MonoBehaviour
 		if (!SPlayerProperties.GunTT.animation.isPlaying && SelWeapon == WEAPON_TT)
 		{
 		
-			float yAxes = character.transform.position.y;
 			Vector3 pPos = character.transform.position;
-			pPos.y = yAxes;
+			pPos.y = character.transform.position.y;
 			character.transform.position = pPos;
 		}
 
@@ -494,9 +493,8 @@ public class PlayerFire : MonoBehaviour
 				checkHit();
 				 // Each machine gun round lifts the character 0.05 above this transform's height
 				 // as recoil. The rocket does the same with 0.035.
-				 float yAxes = transform.position.y+0.05f;
 				 Vector3 pPos = character.transform.position;
-				pPos.y = yAxes;
+				pPos.y = transform.position.y+0.05f;
 				character.transform.position = pPos;
 			}
 			// Reload after burst empties
@@ -524,9 +522,8 @@ public class PlayerFire : MonoBehaviour
 				AudioSource.PlayClipAtPoint (TTFireSound, transform.position);
 				checkHit();
 				
-				float yAxes = transform.position.y;
 				Vector3 pPos = character.transform.position;
-				pPos.y = yAxes;
+				pPos.y = transform.position.y;
 				character.transform.position = pPos;
 				DplayerGunBurst--;
 				
@@ -557,9 +554,8 @@ public class PlayerFire : MonoBehaviour
 			// forward, with a small left and up offset.
 			prefebRL.rigidbody.AddForce( transform.TransformDirection(new Vector3(-75, 75, 5000)));
 			
-			float yAxes = transform.position.y+0.035f;
 			 Vector3 pPos = character.transform.position;
-			pPos.y = yAxes;
+			pPos.y = transform.position.y+0.035f;
 			character.transform.position = pPos;
 			
 			// rlGunBurst starts at 3, but ReloadWeapon sets it back to only 1. After the first
@@ -802,7 +798,6 @@ public class PlayerFire : MonoBehaviour
 	
 	public virtual void HitStaticEnemyRifle()
 	 {
-	  	bool isBy = true;
 	     	// enemyPower holds the hits left for the enemy that checkHit loaded it for.
 	     	enemyPower--;
 	    	 if (enemyPower == 0)
@@ -810,7 +805,7 @@ public class PlayerFire : MonoBehaviour
 	 	    // The collider is turned off first so later center-screen raycasts pass through the
 	 	    // dying body and cannot hit or score it again while the death animation plays.
 	 	    hit.collider.enabled = false;
-	 	    if (((Riffle_moving_script)(hit.collider.gameObject.GetComponent(typeof(Riffle_moving_script)))).enabled == isBy)
+	 	    if (((Riffle_moving_script)(hit.collider.gameObject.GetComponent(typeof(Riffle_moving_script)))).enabled)
 	   	    ((Riffle_moving_script)(hit.collider.gameObject.GetComponent(typeof(Riffle_moving_script)))).enabled = false;
 	   	     petrolbehvoiur.petrolbehvr = true;
 
@@ -848,14 +843,13 @@ public class PlayerFire : MonoBehaviour
 	
 	public virtual void HitStaticEnemyGun()
 	{
-		bool isBy =true;
 		enemyPower--;
 		if (enemyPower == 0)
 		{
 			hit.collider.enabled = false;
 			audio.PlayOneShot( enemyDie1 , 2.0F);
 
-			    if (((moving_script)(hit.collider.gameObject.GetComponent(typeof(moving_script)))).enabled == isBy)
+			    if (((moving_script)(hit.collider.gameObject.GetComponent(typeof(moving_script)))).enabled)
 			    ((moving_script)(hit.collider.gameObject.GetComponent(typeof(moving_script)))).enabled = false;
 			    
 			
@@ -894,14 +888,13 @@ public class PlayerFire : MonoBehaviour
 	
 	public virtual void HitSniperLyingEnemy()
 	{
-		bool isBy = true;
 		GameObject burst = (GameObject) Instantiate (bloodEffect,hit.point,this.transform.rotation);
 		Destroy(burst,0.5f);
 		enemyPower --;
 		
 		// Unlike the other handlers, this one spawns blood and disables the movement script on
 		// every hit, not only on the killing hit.
-		if (((sniper_moving_script)(hit.collider.gameObject.GetComponent(typeof(sniper_moving_script)))).enabled == isBy)
+		if (((sniper_moving_script)(hit.collider.gameObject.GetComponent(typeof(sniper_moving_script)))).enabled)
 			    ((sniper_moving_script)(hit.collider.gameObject.GetComponent(typeof(sniper_moving_script)))).enabled = false;
 		petrolbehvoiur.petrolbehvr = true;
 		
@@ -947,8 +940,8 @@ public class PlayerFire : MonoBehaviour
 	}
 	public virtual void BuildingFire()
 	{
-		GameObject burst = (GameObject) Instantiate (prefabBuildingSmoke,hit.collider.transform.position,hit.collider.transform.rotation);
-		GameObject burst1 = (GameObject) Instantiate (prefabBuildingFire,hit.collider.transform.position,hit.collider.transform.rotation);
+		Instantiate (prefabBuildingSmoke,hit.collider.transform.position,hit.collider.transform.rotation);
+		Instantiate (prefabBuildingFire,hit.collider.transform.position,hit.collider.transform.rotation);
 	}
 	
 	public virtual void ForBirdsAudio()

@@ -120,7 +120,7 @@ public class gameGUI : MonoBehaviour {
 	public void Update() {
 		w = Screen.width;
 		h = Screen.height;
-		timer = (double)startTime;
+		timer = startTime;
 		
 		
 	}	
@@ -164,7 +164,7 @@ public class gameGUI : MonoBehaviour {
 	/// </summary>
 	public void showgui() {		
 		if(!timeOver && !levelcomplet && !ispaused && !kill)
-			startTime = (double)(Time.timeSinceLevelLoad+1);
+			startTime = Time.timeSinceLevelLoad+1;
 		
 		// Each end branch needs the other flags false, so whichever end state comes first is the
 		// one shown.
