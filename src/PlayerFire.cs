@@ -657,73 +657,73 @@ public class PlayerFire : MonoBehaviour
 				Debug.DrawLine (transform.position, hit.point, Color.red);
 				
 				print (hit.collider.tag);
-				string hitCollider = hit.collider.tag;
+				string hitTag = hit.collider.tag;
 				enemyPower = enemyPowers.Contains(hit.collider) ? (int)enemyPowers[hit.collider] : 2;
-				if ( hitCollider == "StaticEnemyRifle")
+				if ( hitTag == "StaticEnemyRifle")
 				{
 					HitStaticEnemyRifle();
 					
 				}
-				else if ( hitCollider == "StaticEnemyGun")
+				else if ( hitTag == "StaticEnemyGun")
 				{
 					HitStaticEnemyGun();
 				}
-				else if ( hitCollider == "PatrolEnemy")
+				else if ( hitTag == "PatrolEnemy")
 				{
 					// PatrolEnemy uses the rifle handler, so it needs a Riffle_moving_script and
 					// the MG_Die_* animations.
 					HitStaticEnemyRifle();
 				}
-				else if ( hitCollider == "SniperLyingEnemy")
+				else if ( hitTag == "SniperLyingEnemy")
 				{
 					
 					HitSniperLyingEnemy();
 				}
-				else if ( hitCollider == "SniperEnemy" )
+				else if ( hitTag == "SniperEnemy" )
 				{
 					HitSniperEnemy();
 				}
-				else if ( hitCollider == "Terrain" )
+				else if ( hitTag == "Terrain" )
 				{
 					GameObject burst = (GameObject) Instantiate (dirtEffect,hit.point,this.transform.rotation);
 					Destroy(burst,0.7f);
 				}
 				// METAL
-				else if ( hitCollider == "Metal" )
+				else if ( hitTag == "Metal" )
 				{
 					GameObject burst = (GameObject) Instantiate (metalEffect,hit.point,this.transform.rotation);
 					Destroy(burst,1);
 					AudioSource.PlayClipAtPoint (metalSound, transform.position);
 				}
-				else if ( hitCollider == "metalblast" )
+				else if ( hitTag == "metalblast" )
 				{
 					GameObject burst = (GameObject) Instantiate (metalEffect,hit.point,this.transform.rotation);
 					Destroy(burst,1);
 					AudioSource.PlayClipAtPoint (metalSound, transform.position);
 				}
-				else if ( hitCollider == "TankBody")
+				else if ( hitTag == "TankBody")
 				{
 					GameObject burst = (GameObject) Instantiate (metalEffect,hit.point,this.transform.rotation);
 					Destroy(burst,1);
 					AudioSource.PlayClipAtPoint (metalSound, transform.position);
 					
 				}
-				else if ( hitCollider == "Concrete" )
+				else if ( hitTag == "Concrete" )
 				{
 					GameObject burst = (GameObject) Instantiate (concreteEffect,hit.point,this.transform.rotation);
 					Destroy(burst,0.7f);
 				}
-				else if ( hitCollider == "Building" )
+				else if ( hitTag == "Building" )
 				{
 					GameObject burst = (GameObject) Instantiate (concreteEffect,hit.point,this.transform.rotation);
 					Destroy(burst,0.7f);
 				}
-				else if ( hitCollider == "Dirt" )
+				else if ( hitTag == "Dirt" )
 				{
 					GameObject burst = (GameObject) Instantiate (dirtEffect,hit.point,this.transform.rotation);
 					Destroy(burst,1);
 				}
-				else if ( hitCollider == "Health" )
+				else if ( hitTag == "Health" )
 				{
 					
 					// Shooting a Health pickup collects it. It refills health and hides the pickup
@@ -736,36 +736,35 @@ public class PlayerFire : MonoBehaviour
 			
 			if (SelWeapon == WEAPON_RL)
 			{
-				string hitMetal ;
 				Debug.DrawLine (transform.position, hit.point, Color.red);
 				
-				hitMetal = hit.collider.tag;
+				string hitTag = hit.collider.tag;
 				
 				// Rockets that hit wall1 or wall2 end with no effect. wall3 gets only a concrete
 				// burst.
-				if ( hitMetal == "wall1")
+				if ( hitTag == "wall1")
 				{
 					
 					return;
 				}
-				else if ( hitMetal == "wall2")
+				else if ( hitTag == "wall2")
 				{
 					return;
 				}
-				else if ( hitMetal == "wall3")
+				else if ( hitTag == "wall3")
 				{
 					GameObject burst = (GameObject) Instantiate (concreteEffect,hit.point,this.transform.rotation);
 					Destroy(burst,0.7f);
 					return;
 				}
-				else if ( hitMetal == "metalblast")
+				else if ( hitTag == "metalblast")
 				{
 					GameObject burst = (GameObject) Instantiate (tankeffect,hit.point,this.transform.rotation);
 					Destroy(burst,5);
 					Destroy(hit.collider.gameObject,5);
 					
 				}
-				else if ( hitMetal == "TankBody")
+				else if ( hitTag == "TankBody")
 				{
 					GameObject burst = (GameObject) Instantiate (tankeffect,hit.point,this.transform.rotation);
 					Destroy(burst,5);
@@ -776,20 +775,20 @@ public class PlayerFire : MonoBehaviour
 					// but does not count.
 					gameGUI.currentTankscore ++;
 				}
-				else if ( hitMetal == "Concrete" )
+				else if ( hitTag == "Concrete" )
 				{
 					GameObject burst = (GameObject) Instantiate (concreteEffect,hit.point,this.transform.rotation);
 					Destroy(burst,0.7f);
 					
 				}
-				else if ( hitMetal == "Terrain" )
+				else if ( hitTag == "Terrain" )
 				{
 					GameObject burst = (GameObject) Instantiate (dirtEffect,hit.point,this.transform.rotation);
 					Destroy(burst,1);
 					
 					rlRocket.gameObject.SetActive(false);
 				}
-				else if ( hitMetal == "Building" )
+				else if ( hitTag == "Building" )
 				{
 				}
 			}
