@@ -17,7 +17,7 @@ public class gameGUI : MonoBehaviour {
 	private Texture clockFG;
 	public GUIStyle labels;
 	private double startTime;
-	private int Etimer;
+	private int timeLeft;
 	private double timer;
 	public static int currentscore;
 	public int targetscore = 5;
@@ -127,8 +127,8 @@ public class gameGUI : MonoBehaviour {
 	
 	public void OnGUI() {
 		showgui();
-		Etimer = (int)(timeDuration-startTime);
-		if(Etimer <= 0)
+		timeLeft = (int)(timeDuration-startTime);
+		if(timeLeft <= 0)
 			timeOver = true;
 		if(show)
 		showhud();

@@ -54,7 +54,7 @@ public class petrolbehvoiur : MonoBehaviour
 
 	public AudioClip enemyAudio = null;
 
-	private int stopMiniTankFireing = 0;
+	private int fireResumeTime = 0;
 
 	private int countBullets = 0;
 
@@ -206,9 +206,9 @@ public class petrolbehvoiur : MonoBehaviour
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
 		// Only yaw is kept, so the model never tilts up or down toward the player.
 		model.eulerAngles = new Vector3(0f, model.eulerAngles.y, 0f);
-		// stopMiniTankFireing holds whole seconds; a burst ending at 10.7 s sets 13, a pause of
+		// fireResumeTime holds whole seconds; a burst ending at 10.7 s sets 13, a pause of
 		// about 2.3 s.
-		if (Time.time > stopMiniTankFireing)
+		if (Time.time > fireResumeTime)
 		{
 			Invoke("BulletFire", 0f);
 		}
@@ -305,11 +305,11 @@ public class petrolbehvoiur : MonoBehaviour
 		nextFire = Time.time + fireRate;
 		countBullets++;
 		// The count resets at 15 shots, about 3 s of fire, then fire pauses until
-		// stopMiniTankFireing.
+		// fireResumeTime.
 		if (countBullets > 14)
 		{
 			countBullets = 0;
-			stopMiniTankFireing = (int)(3f + Time.time);
+			fireResumeTime = (int)(3f + Time.time);
 			isMachineFire = false;
 		}
 	}
