@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in keeps its state in statics, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/PROJECT.md, on the example's level, then the rules that the jobs rest on.
+// One test for each thing the scripts do, on the example's level, then the rules that those rest on.
 public class GameTests
 {
 	static void Run(float seconds)
